@@ -147,7 +147,7 @@ namespace PelleNix
             this.folderLabel.AutoEllipsis = true;
             this.folderLabel.AutoSize = true;
             this.folderLabel.Location = new System.Drawing.Point(125, 283);
-            this.folderLabel.MaximumSize = new System.Drawing.Size(260, 12);
+            this.folderLabel.MaximumSize = new System.Drawing.Size(260, 14);
             this.folderLabel.Name = "folderLabel";
             this.folderLabel.Size = new System.Drawing.Size(0, 12);
             this.folderLabel.TabIndex = 7;
