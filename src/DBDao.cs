@@ -83,7 +83,7 @@ namespace PelleNix
         {
             // A new connection object is made on every call; cn always refers to the latest one.
             cn = new OdbcConnection("DRIVER={MySQL ODBC 5.1 Driver};" +
-                                      "localhost" + ";" +
+                                      "SERVER=localhost" + ";" +
                                       "DATABASE=" + "jallatix;" +
                                       "UID=" + "root;" +
                                       "PASSWORD=<password>;" );
