@@ -106,10 +106,7 @@ public class MainFormTests : IDisposable
                 }
                 if (open.GetType().Name == "MessageBoxForm")
                 {
-                    lock (messages)
-                    {
-                        messages.Add((string) open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(open));
-                    }
+                    messages.Add((string) open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(open));
                     open.BeginInvoke(new MethodInvoker(open.Close));
                 }
                 else if (answerDialog != null)
@@ -158,9 +155,8 @@ public class MainFormTests : IDisposable
         Control<ComboBox>("processComboBox").SelectedIndex = processIndex;
         Control<Button>("okButton").PerformClick();
         WaitFor(() => messages.Count > 0 && Control<Button>("okButton").Enabled && Control<Button>("cancelButton").Enabled);
-        string[] files = Directory.Exists(outDir) ? Directory.GetFiles(outDir) : new string[0];
-        Assert.True(files.Length <= 1);
-        return files.Length == 0 ? null : File.ReadAllLines(files[0]);
+        string file = Directory.GetFiles(outDir).SingleOrDefault();
+        return file == null ? null : File.ReadAllLines(file);
     }
 
     [Fact]
