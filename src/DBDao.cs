@@ -118,13 +118,14 @@ namespace PelleNix
             OdbcDataReader reader = null;
             try
             {
-                // The reader stays bound to cn, so the caller must read it before another query
-                // replaces cn.
-                reader = cmd.ExecuteReader();
+                // The reader keeps its own connection open until the caller closes the reader,
+                // which closes that connection too, even after another query has replaced cn.
+                reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 return reader;
             }
             catch (Exception)
             {
+                cn.Close();
                 MessageBox.Show(null,
                     Properties.Resources.DBDao_SQLexe_Fail,
                     Properties.Resources.Program_Name,
@@ -155,6 +156,7 @@ namespace PelleNix
                     array.Add(reader.GetValue(0).ToString());
                 }
             }
+            reader.Close();
             return array;
         }
 
@@ -185,6 +187,7 @@ namespace PelleNix
                 // order.
                 getChildGroup(id, 1, array);
             }
+            reader.Close();
 
             return array;
         }
@@ -220,6 +223,7 @@ namespace PelleNix
                     // tree.
                     getChildGroup(id, level + 1, list);
                 }
+                reader.Close();
 
             }
         }
@@ -247,6 +251,7 @@ namespace PelleNix
                 }
 
             }
+            reader.Close();
             return array;
         }
 
@@ -279,6 +284,7 @@ namespace PelleNix
 
                 array.Add(item);
             }
+            reader.Close();
 
             return array;
         }

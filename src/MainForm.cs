@@ -216,6 +216,7 @@ namespace PelleNix
             // 
             // groupComboBox
             // 
+            this.groupComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.groupComboBox.FormattingEnabled = true;
             this.groupComboBox.Items.AddRange(new object[] {
             "すべてのグループ"});
@@ -226,6 +227,7 @@ namespace PelleNix
             // 
             // processComboBox
             // 
+            this.processComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.processComboBox.FormattingEnabled = true;
             this.processComboBox.Items.AddRange(new object[] {
             "すべて"});
@@ -538,14 +540,15 @@ namespace PelleNix
             {
                 // Encoding.Default is the system ANSI code page, so the file matches what
                 // spreadsheet tools on that machine expect.
-                StreamWriter sw = new StreamWriter(CSVfilename, false, Encoding.Default);
-
-                sw.WriteLine(Header());
-                for (int i = 0; i < dataList.Count; i++)
+                using (StreamWriter sw = new StreamWriter(CSVfilename, false, Encoding.Default))
                 {
-                    sw.WriteLine(((ProcResultData) dataList[i]).ToString());
+                    sw.WriteLine(Header());
+                    for (int i = 0; i < dataList.Count; i++)
+                    {
+                        sw.WriteLine(((ProcResultData) dataList[i]).ToString());
+                    }
+                    sw.Close();
                 }
-                sw.Close();
                 // DefaultDesktopOnly lets the box show from the worker thread without an owner
                 // window.
                 MessageBox.Show(null, Properties.Resources.MainForm_FileWrite_Sucess, Properties.Resources.Program_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);

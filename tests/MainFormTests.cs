@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -71,7 +72,7 @@ public class MainFormTests : IDisposable
         Directory.Delete(outDir, true);
     }
 
-    private static void Execute(string sql, params object[] values)
+    private static object Execute(string sql, params object[] values)
     {
         using (OdbcConnection connection = new OdbcConnection(ConnectionString))
         using (OdbcCommand command = new OdbcCommand(sql, connection))
@@ -81,7 +82,7 @@ public class MainFormTests : IDisposable
                 command.Parameters.Add(new OdbcParameter { Value = value });
             }
             connection.Open();
-            command.ExecuteNonQuery();
+            return command.ExecuteScalar();
         }
     }
 
@@ -142,10 +143,10 @@ public class MainFormTests : IDisposable
     }
 
     /// <summary>
-    /// Sets the criteria, clicks 実行 and waits for the export to finish; returns the lines of
-    /// the written CSV, or null when none was written.
+    /// Sets the criteria, types any given text into both lists, clicks 実行 and waits for the
+    /// export to finish; returns the lines of the written CSV, or null when none was written.
     /// </summary>
-    private string[] Export(string from, string to, string hourFrom, string hourTo, int groupIndex, int processIndex)
+    private string[] Export(string from, string to, string hourFrom, string hourTo, int groupIndex, int processIndex, string typed = null)
     {
         Control<DateTimePicker>("startDateTimePicker").Value = DateTime.Parse(from);
         Control<DateTimePicker>("endDateTimePicker").Value = DateTime.Parse(to);
@@ -153,6 +154,20 @@ public class MainFormTests : IDisposable
         Control<DateTimePicker>("endTimePicker").Value = DateTime.Parse(from + " " + hourTo);
         Control<ComboBox>("groupComboBox").SelectedIndex = groupIndex;
         Control<ComboBox>("processComboBox").SelectedIndex = processIndex;
+        if (typed != null)
+        {
+            // A key pressed in a list goes to the edit box that Mono's ComboBox has only while the
+            // list is editable.
+            foreach (string name in new[] { "groupComboBox", "processComboBox" })
+            {
+                TextBox edit = (TextBox) typeof(ComboBox).GetField("textbox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Control<ComboBox>(name));
+                if (edit != null)
+                {
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new object[] { new KeyPressEventArgs(typed[0]) });
+                    edit.Text = typed;
+                }
+            }
+        }
         Control<Button>("okButton").PerformClick();
         WaitFor(() => messages.Count > 0 && Control<Button>("okButton").Enabled && Control<Button>("cancelButton").Enabled);
         string file = Directory.GetFiles(outDir).SingleOrDefault();
@@ -180,6 +195,8 @@ public class MainFormTests : IDisposable
         Assert.Equal(new[] { "すべて", "Excel", "メモ帳", "電卓" },
             Control<ComboBox>("processComboBox").Items.Cast<object>().Select(item => item.ToString()));
         Assert.Empty(messages);
+        // Only the connection of this query is left open.
+        Assert.Equal(1, Convert.ToInt32(Execute("SELECT COUNT(*) FROM information_schema.processlist WHERE db = 'jallatix'")));
     }
 
     [Theory]
@@ -233,6 +250,16 @@ public class MainFormTests : IDisposable
         string[] lines = Export(from, to, hourFrom, hourTo, groupIndex, processIndex);
 
         Assert.Equal(new[] { Header }.Concat(rows.Split('|')), lines);
+    }
+
+    [Fact]
+    public void ExportKeepsChosenEntriesWhenTextIsTyped()
+    {
+        ShowForm(outDir);
+
+        string[] lines = Export("2014-02-01", "2014-02-01", "09:00:00", "17:59:59", 2, 2, "notepad");
+
+        Assert.Equal(new[] { Header, "メモ帳,PC-A,1" }, lines);
     }
 
     [Theory]
