@@ -24,10 +24,10 @@ namespace PelleNix
         private Label selectDateLabel;
         private Button selectFolderButton;
         private Label selectFolderLabel;
-        private Label accountLabel;
+        private Label processLabel;
         private ComboBox accountComboBox;
         private ComboBox computerComboBox;
-        private Label computerLabel;
+        private Label groupLabel;
         private ComboBox groupComboBox;
         private ComboBox processComboBox;
         private DateTimePicker startTimePicker;
@@ -76,10 +76,10 @@ namespace PelleNix
             this.folderLabel = new System.Windows.Forms.Label();
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            this.accountLabel = new System.Windows.Forms.Label();
+            this.processLabel = new System.Windows.Forms.Label();
             this.accountComboBox = new System.Windows.Forms.ComboBox();
             this.computerComboBox = new System.Windows.Forms.ComboBox();
-            this.computerLabel = new System.Windows.Forms.Label();
+            this.groupLabel = new System.Windows.Forms.Label();
             this.groupComboBox = new System.Windows.Forms.ComboBox();
             this.processComboBox = new System.Windows.Forms.ComboBox();
             this.startTimePicker = new System.Windows.Forms.DateTimePicker();
@@ -172,15 +172,15 @@ namespace PelleNix
             this.cancelButton.UseVisualStyleBackColor = true;
             this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             // 
-            // accountLabel
+            // processLabel
             // 
-            this.accountLabel.AutoSize = true;
-            this.accountLabel.Location = new System.Drawing.Point(34, 186);
-            this.accountLabel.Name = "accountLabel";
-            this.accountLabel.Size = new System.Drawing.Size(146, 12);
-            this.accountLabel.TabIndex = 10;
-            this.accountLabel.Text = "プロセス名を指定してください。";
-            this.accountLabel.Click += new System.EventHandler(this.accountLabel_Click);
+            this.processLabel.AutoSize = true;
+            this.processLabel.Location = new System.Drawing.Point(34, 186);
+            this.processLabel.Name = "processLabel";
+            this.processLabel.Size = new System.Drawing.Size(146, 12);
+            this.processLabel.TabIndex = 10;
+            this.processLabel.Text = "プロセス名を指定してください。";
+            this.processLabel.Click += new System.EventHandler(this.processLabel_Click);
             // 
             // accountComboBox
             // 
@@ -204,15 +204,15 @@ namespace PelleNix
             this.computerComboBox.TabIndex = 13;
             this.computerComboBox.Visible = false;
             // 
-            // computerLabel
+            // groupLabel
             // 
-            this.computerLabel.AutoSize = true;
-            this.computerLabel.Location = new System.Drawing.Point(34, 119);
-            this.computerLabel.Name = "computerLabel";
-            this.computerLabel.Size = new System.Drawing.Size(147, 12);
-            this.computerLabel.TabIndex = 12;
-            this.computerLabel.Text = "グループ名を指定してください。";
-            this.computerLabel.Click += new System.EventHandler(this.computerLabel_Click);
+            this.groupLabel.AutoSize = true;
+            this.groupLabel.Location = new System.Drawing.Point(34, 119);
+            this.groupLabel.Name = "groupLabel";
+            this.groupLabel.Size = new System.Drawing.Size(147, 12);
+            this.groupLabel.TabIndex = 12;
+            this.groupLabel.Text = "グループ名を指定してください。";
+            this.groupLabel.Click += new System.EventHandler(this.groupLabel_Click);
             // 
             // groupComboBox
             // 
@@ -275,9 +275,9 @@ namespace PelleNix
             this.Controls.Add(this.processComboBox);
             this.Controls.Add(this.groupComboBox);
             this.Controls.Add(this.computerComboBox);
-            this.Controls.Add(this.computerLabel);
+            this.Controls.Add(this.groupLabel);
             this.Controls.Add(this.accountComboBox);
-            this.Controls.Add(this.accountLabel);
+            this.Controls.Add(this.processLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.folderLabel);
@@ -575,13 +575,13 @@ namespace PelleNix
             processComboBox.SelectedIndex = 0;
 
             var dao = new DBDao();
-            var acs = dao.GetGroups();
-            if (acs != null)
+            var groups = dao.GetGroups();
+            if (groups != null)
             {
                 groupComboBox.BeginUpdate();
-                foreach (var ac in acs)
+                foreach (var group in groups)
                 {
-                    groupComboBox.Items.Add(ac);
+                    groupComboBox.Items.Add(group);
                 }
                 groupComboBox.EndUpdate();
             }
@@ -607,11 +607,11 @@ namespace PelleNix
             sp.Close();
         }
 
-        private void accountLabel_Click(object sender, EventArgs e)
+        private void processLabel_Click(object sender, EventArgs e)
         {
         }
 
-        private void computerLabel_Click(object sender, EventArgs e)
+        private void groupLabel_Click(object sender, EventArgs e)
         {
         }
 
