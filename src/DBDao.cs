@@ -45,12 +45,12 @@ namespace PelleNix
                 // Adding five hours undoes the shift made by Sub5Hours, so the stored clock time
                 // comes back for display. Example: a TsLog of 04:00 shows as 9:00.
                 resultDataArg.StartTime_Str =
-                    firstLogon.TsLog.AddHours(5).ToShortTimeString().ToString();
+                    firstLogon.TsLog.AddHours(5).ToShortTimeString();
 
                 if (lastLogoff != null)
                 {
                     resultDataArg.EndTime_Str =
-                        lastLogoff.TsLog.AddHours(5).ToShortTimeString().ToString();
+                        lastLogoff.TsLog.AddHours(5).ToShortTimeString();
 
                     // A logoff earlier than the logon cannot close this session, so the end time
                     // is left blank instead of showing a time before the start.
@@ -73,7 +73,7 @@ namespace PelleNix
             resultDataArg.PcName_Str = lastLogoff.Host_Name;
             resultDataArg.WeekDay_Str = getTheJPWeekDay(lastLogoff.TsLog);
             resultDataArg.EndTime_Str =
-                lastLogoff.TsLog.AddHours(5).ToShortTimeString().ToString();
+                lastLogoff.TsLog.AddHours(5).ToShortTimeString();
 
             return resultDataArg;
         }
